@@ -1,0 +1,7 @@
+using System;
+
+namespace IxvaVo
+{
+    [Serializable]
+    public struct Dialogue_Ui_Panel { }
+}

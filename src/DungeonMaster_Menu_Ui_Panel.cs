@@ -1,0 +1,4 @@
+namespace IxvaVo
+{
+    public class DungeonMaster_Menu_Ui_Panel : Menu_Ui_Panel { }
+}

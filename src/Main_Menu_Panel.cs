@@ -1,0 +1,4 @@
+namespace IxvaVo
+{
+    public class Main_Menu_Panel : Menu_Ui_Panel { }
+}
