@@ -18,15 +18,14 @@ namespace IxvaVo
         #region [---MONOVII---] 
         void OnEnable()
         {
-            // A second instance destroys its whole GameObject. The log text mentions LoginClient,
-            // but it is written when a second SpawnManager is found.
+            // A second instance destroys its whole GameObject.
             if (_Script == null)
             {
                 _Script = this;
             }
             else if (_Script != this)
             {
-                Debug.Log("Destroying LoginClient, theres one in the scene");
+                Debug.Log("Destroying SpawnManager, theres one in the scene");
                 Destroy(gameObject);
             }
         }

@@ -153,10 +153,9 @@ namespace IxvaVo
                                     _Feat_Menu_Panel.onClick_Back_Button();
                                     ActiveUiElements.RemoveAt(ActiveUiElements.IndexOf(activeUiItem));
                                     return;
-                                // The Abilities key adds "Abilities_Menu", which matches no case
-                                // here, so Escape leaves that menu open and its entry stays in the
-                                // list.
-                                case "Ability":
+                                case "Abilities_Menu":
+                                    _Abilities_Menu_Ui_Panel.onClick_Back_Button();
+                                    ActiveUiElements.RemoveAt(ActiveUiElements.IndexOf(activeUiItem));
                                     return;
                                 case "Inventory_Menu":
                                     _Inventory_Ui_Panel.onClick_Back_Button();
@@ -299,6 +298,7 @@ namespace IxvaVo
         }
         public void Drag_Settings_Menu(BaseEventData data)
         {
+            _Settings_Menu_Panel.onMouseDrag(data);
         }
 
         #endregion
@@ -347,7 +347,7 @@ namespace IxvaVo
         }
         /// <summary>
         /// Only hides panels; it leaves ActiveUiElements as it is, so a caller must clear the list
-        /// too. The settings panel is not closed here.
+        /// too.
         /// </summary>
         public void Diable_All_Menu()
         {
@@ -356,7 +356,7 @@ namespace IxvaVo
             _Feat_Menu_Panel.onClick_Back_Button();
             _Abilities_Menu_Ui_Panel.onClick_Back_Button();
             _Inventory_Ui_Panel.onClick_Back_Button();
-            _Inventory_Ui_Panel.onClick_Back_Button();
+            _Settings_Menu_Panel.onClick_Back_Button();
             _DungeonMaster_Menu_Ui_Panel.onClick_Back_Button();
         }
         public void Quit_Application()

@@ -153,9 +153,8 @@ namespace IxvaVo
             Damage_TutorialText1 = "Yey!"+" "+"You've taken your very first leap!"+" "+ 
                 "However,"+" "+"you've also taken a decent amount of fall damage!"+" "+
                 "Sadly, getting damaged is not a good thing.";
-            // No space is added before "Please", so the two sentences run together when shown.
             Damage_TutorialText2 = "If your healthbar, which is at the top left drops to zero Deva will" +" "+"have to reset and respawn you."
-                +"Please be careful, I dont think this place is safe.";
+                +" "+"Please be careful, I dont think this place is safe.";
         }
         #endregion
     }
