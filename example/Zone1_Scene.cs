@@ -150,12 +150,12 @@ public static class Zone1_Scene
                         });
                         break;
                     default:
-                        if (Enum.TryParse(word, out KeyCode key) && Enum.IsDefined(key)) { keysDown.Add(key); }
+                        if (Enum.IsDefined(typeof(KeyCode), word)) { keysDown.Add(Enum.Parse<KeyCode>(word)); }
                         else { Console.WriteLine("unknown word: " + word); }
                         break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException)
+            catch (SystemException e)
             {
                 Console.WriteLine($"cannot read '{word}': {e.Message}");
             }
