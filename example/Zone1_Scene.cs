@@ -115,6 +115,8 @@ public static class Zone1_Scene
         bool mouseUp = false, overUi = false;
         UiManager ui = UiManager._Script;
         Settings_Menu_Panel settings = ui._Settings_Menu_Panel;
+        var dropdowns = new Dictionary<string, TMP_Dropdown> { ["resolution"] = settings.resolutionDropdown,
+            ["texture"] = settings.textureQualityDropdown, ["antialiasing"] = settings.antialiasingDropdown, ["vsync"] = settings.vSyncDropdown };
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < words.Length; i++)
         {
@@ -133,10 +135,10 @@ public static class Zone1_Scene
                         events.Add(() => drag.Invoke(ui, new object[] { pointer }));
                         break;
                     case "fullscreen": bool on = words[++i] == "on"; events.Add(() => settings.fullscreenToggle.isOn = on); break;
-                    case "resolution": int mode = int.Parse(words[++i]); events.Add(() => settings.resolutionDropdown.value = mode); break;
-                    case "texture": int texture = int.Parse(words[++i]); events.Add(() => settings.textureQualityDropdown.value = texture); break;
-                    case "antialiasing": int samples = int.Parse(words[++i]); events.Add(() => settings.antialiasingDropdown.value = samples); break;
-                    case "vsync": int vSync = int.Parse(words[++i]); events.Add(() => settings.vSyncDropdown.value = vSync); break;
+                    case var name when dropdowns.TryGetValue(name, out TMP_Dropdown dropdown):
+                        int option = int.Parse(words[++i]);
+                        events.Add(() => dropdown.value = option);
+                        break;
                     case "music": float volume = float.Parse(words[++i]); events.Add(() => settings.musicVolumeSlider.value = volume); break;
                     case "net":
                         string message = string.Join(' ', words.Skip(i + 1));
@@ -165,14 +167,21 @@ public static class Zone1_Scene
     }
 
     /// <summary>
+    /// The seven menu panels that UiManager drives.
+    /// </summary>
+    public static Menu_Ui_Panel[] Menu_Panels()
+    {
+        UiManager ui = UiManager._Script;
+        return new Menu_Ui_Panel[] { ui._Main_Menu_Panel, ui._Character_Inspector_Menu_Ui_Panel, ui._Feat_Menu_Panel,
+            ui._Abilities_Menu_Ui_Panel, ui._Inventory_Ui_Panel, ui._DungeonMaster_Menu_Ui_Panel, ui._Settings_Menu_Panel };
+    }
+
+    /// <summary>
     /// What a player would see after a frame.
     /// </summary>
     public static string Report()
     {
-        UiManager ui = UiManager._Script;
-        Menu_Ui_Panel[] panels = { ui._Main_Menu_Panel, ui._Character_Inspector_Menu_Ui_Panel, ui._Feat_Menu_Panel,
-            ui._Abilities_Menu_Ui_Panel, ui._Inventory_Ui_Panel, ui._DungeonMaster_Menu_Ui_Panel, ui._Settings_Menu_Panel };
-        string[] showing = panels.Where(panel => panel.gameObject.activeSelf).Select(panel => $"{panel.gameObject.name} at {panel.transform.position}").ToArray();
+        string[] showing = Menu_Panels().Where(panel => panel.gameObject.activeSelf).Select(panel => $"{panel.gameObject.name} at {panel.transform.position}").ToArray();
         var report = new StringBuilder();
         report.AppendLine("menus: " + (showing.Length > 0 ? string.Join(", ", showing) : "none"));
         report.AppendLine($"cursor: {(Cursor.visible ? "shown" : "hidden")}, {Cursor.lockState}");

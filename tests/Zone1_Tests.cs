@@ -111,9 +111,7 @@ public class Zone1_Tests
     static UiManager Ui => UiManager._Script;
 
     static string[] Showing() =>
-        new Menu_Ui_Panel[] { Ui._Main_Menu_Panel, Ui._Character_Inspector_Menu_Ui_Panel, Ui._Feat_Menu_Panel, Ui._Abilities_Menu_Ui_Panel,
-            Ui._Inventory_Ui_Panel, Ui._DungeonMaster_Menu_Ui_Panel, Ui._Settings_Menu_Panel }
-        .Where(panel => panel.gameObject.activeSelf).Select(panel => panel.gameObject.name).ToArray();
+        Zone1_Scene.Menu_Panels().Where(panel => panel.gameObject.activeSelf).Select(panel => panel.gameObject.name).ToArray();
 
     [Fact]
     public void Keys_open_and_close_the_menus()
