@@ -56,8 +56,8 @@ namespace IxvaVo
 
         #region [---MONOVII---]
         /// <summary>
-        /// The first instance to enable becomes _Script. A later one destroys the component already
-        /// held in _Script, not itself, and does not take its place.
+        /// The first instance to enable becomes _Script. A later one destroys itself and does not
+        /// take its place.
         /// </summary>
         void OnEnable()
         {
@@ -65,9 +65,9 @@ namespace IxvaVo
             {
                 _Script = this;
             }
-            else
+            else if (_Script != this)
             {
-                Destroy(_Script);
+                Destroy(this);
             }
 
             // Starts with the cursor marked as locked.
@@ -225,7 +225,7 @@ namespace IxvaVo
             }
 
             // Feat Menu
-            if (Input.GetKeyDown(KeyCode.LeftBracket) && !Input.GetKeyDown(KeyCode.LeftShift) && !Input.GetKeyDown(KeyCode.RightShift))
+            if (Input.GetKeyDown(KeyCode.LeftBracket) && !Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.RightShift))
             {
                 if (!ActiveUiElements.Contains(MenuNames.Feat_Menu.ToString()))
                 {
@@ -240,7 +240,7 @@ namespace IxvaVo
             }
 
             // Abilities Menu
-            if (Input.GetKeyDown(KeyCode.RightBracket) && !Input.GetKeyDown(KeyCode.LeftShift) && !Input.GetKeyDown(KeyCode.RightShift))
+            if (Input.GetKeyDown(KeyCode.RightBracket) && !Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.RightShift))
             {
                 if (!ActiveUiElements.Contains(MenuNames.Abilities_Menu.ToString()))
                 {

@@ -125,9 +125,8 @@ namespace IxvaVo
 
                         thisUser.isConnected = false;
                         thisUser.isSpawn_Completed = false;
-                        // The dictionary entry is kept after disconnect. Because SpawnGlobalUser
-                        // returns when the id is already present, the same id coming back is not
-                        // spawned again.
+                        // The entry is removed, so the same id coming back is spawned again.
+                        GameWorld._Script.DataBase.GameWorld_UsersEntities_Dictionary.Remove(e.data()["Entity_id"].str);
                         SpawnManager._Script.GameObjectsDataBaseTemplate.globalUserPrefab_SpawnPool.Enqueue(thisUser.gameObject);
                         thisUser.transform.SetParent(transform);
 
@@ -153,10 +152,11 @@ namespace IxvaVo
             {
                 return;
             }
-            // An id that is already recorded returns at once. The object passed in is then left
-            // unused and is neither destroyed nor pooled.
+            // An id that is already recorded returns at once, and the object passed in is destroyed
+            // unused.
             if (GameWorld._Script.DataBase.GameWorld_UsersEntities_Dictionary.ContainsKey(ID))
             {
+                Destroy(obj);
                 return;
             }
 
@@ -178,9 +178,9 @@ namespace IxvaVo
             GlobalUser thisGlobalUser = obj.GetComponent<GlobalUser>();
             thisGlobalUser._Entity = thisGlobalUser.GetComponent<Entity>();
 
-            // Offline, with no login client, every spawned user counts as the device user.
+            // Offline, every spawned user counts as the device user.
             if ((isOnline == true && ID == LoginClient._Script.CurrentUser_UniqueID) ||
-            LoginClient._Script == null)
+            isOnline == false)
             {
                 // If Online, and The Id Equal To Device User Telling Us Its Us
                 // If Offline Telling Us Its us The Device User

@@ -92,8 +92,7 @@ namespace IxvaVo
 
         #region [---MONOVII---]
         /// <summary>
-        /// As in UiManager, a second instance destroys the component held in _Script and does not
-        /// take its place.
+        /// As in UiManager, a second instance destroys itself and does not take its place.
         /// </summary>
         void OnEnable()
         {
@@ -101,9 +100,9 @@ namespace IxvaVo
             {
                 _Script = this;
             }
-            else
+            else if (_Script != this)
             {
-                Destroy(_Script);
+                Destroy(this);
             }
         }
         /// <summary>

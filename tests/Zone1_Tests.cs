@@ -46,6 +46,8 @@ public class Zone1_Tests
         Start_Zone("", "Ana");
         Assert.Equal(new[] { SpawnManager._Script.offlinePlayerID }, Users.Keys);
         Assert.Equal("Offline_Player", Users.Values.Single().IdentityData.NAME);
+        Assert.True(Users.Values.Single().thisGlobalUser.isDeviceUser);
+        Assert.Equal("DeviceUserContainer", Container(Users.Values.Single()));
     }
 
     [Fact]
@@ -104,6 +106,17 @@ public class Zone1_Tests
         Assert.Empty(Pool);
         Assert.True(bo.gameObject.activeSelf && bo.thisGlobalUser.isConnected && !bo._Network_Listener.stopUpdating);
         Assert.Equal(("u3", "Network_Global_Users_Container"), (bo.IdentityData.ID, Container(bo)));
+
+        // A late disconnect for the old id leaves the new user be, and the old id can come back.
+        Zone1_Scene.Run_Line("net Disconnect_GlobalUser {\"Entity_id\":\"u2\"}");
+        Assert.True(bo.gameObject.activeSelf && bo.thisGlobalUser.isConnected);
+        Zone1_Scene.Run_Line(Spawn_User("u2", "Bo", 1, 90));
+        Assert.True(Users["u2"].gameObject.activeSelf && Users["u2"].thisGlobalUser.isConnected);
+
+        // A spawn for a known id, here the device user's own, leaves no object it took behind.
+        Zone1_Scene.Run_Line("net Disconnect_GlobalUser {\"Entity_id\":\"u3\"}");
+        Zone1_Scene.Run_Line(Spawn_User("u1", "Ana", 0, 0));
+        Assert.True(bo == null);
     }
     #endregion
 
@@ -205,6 +218,12 @@ public class Zone1_Tests
         Zone1_Intro_DialogueTemplate dialogue = Zone1_Intro_DialogueTemplate._Script;
         Assert.Equal("Use WASD to move and your Mouse to Look around.", dialogue.MovementInstruction1);
         Assert.EndsWith("respawn you. Please be careful, I dont think this place is safe.", dialogue.Damage_TutorialText2);
+        dialogue.enabled = false;
+        dialogue.enabled = true;
+        Assert.True(dialogue != null && Zone1_Intro_DialogueTemplate._Script == dialogue);
+        UiManager ui = UiManager._Script;
+        new GameObject("Second_Ui").AddComponent<UiManager>();
+        Assert.True(ui != null && UiManager._Script == ui);
 
         foreach (bool disableSelf in new[] { true, false })
         {

@@ -27,6 +27,8 @@ namespace UnityEngine
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static bool leftMouseUp;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+        /// <summary>Held: the host lists only the keys that go down in a frame, so those.</summary>
+        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
         public static bool GetMouseButtonUp(int button) => button == 0 && leftMouseUp;
     }
 
