@@ -343,7 +343,7 @@ namespace IxvaVo
             {
                 _Settings_Menu_Panel.onClick_Back_Button();
                 ActiveUiElements.RemoveAt(ActiveUiElements.IndexOf(MenuNames.Settings.ToString()));
-            };
+            }
         }
         /// <summary>
         /// Only hides panels; it leaves ActiveUiElements as it is, so a caller must clear the list

@@ -41,7 +41,7 @@ namespace IxvaVo
                         (LoginClient._Script.CurrentUser_NAME,
                     LoginClient._Script.CurrentUser_UniqueID,
                     LoginClient._Script._Entity.IdentityData.Character.GameWorld_Location.BODY_LOCATION.position,
-                    LoginClient._Script._Entity.IdentityData.Character.GameWorld_Location.BODY_LOCATION.rotation, device_user); ;
+                    LoginClient._Script._Entity.IdentityData.Character.GameWorld_Location.BODY_LOCATION.rotation, device_user);
                 }
                 else
                 {
